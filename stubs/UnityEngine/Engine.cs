@@ -1,6 +1,5 @@
 // Stands in for Unity's engine: the host's side, which loads the build scenes and runs frames.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

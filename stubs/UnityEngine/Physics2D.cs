@@ -66,13 +66,14 @@ namespace UnityEngine
         internal static void Step()
         {
             var boxes = ActiveBoxes();
+            var solids = boxes.Where(b => !b.isTrigger && b.GetComponent<Rigidbody2D>() == null).ToList();
             foreach (var body in boxes.Select(b => b.GetComponent<Rigidbody2D>()).Where(b => b != null).Distinct())
             {
                 body.velocity.y += gravity * body.gravityScale * Time.deltaTime;
                 body.transform.position += new Vector3(body.velocity.x * Time.deltaTime, body.velocity.y * Time.deltaTime, 0f);
                 foreach (var box in body.gameObject.components.OfType<BoxCollider2D>().Where(b => !b.isTrigger))
                 {
-                    foreach (var solid in boxes.Where(b => !b.isTrigger && b.GetComponent<Rigidbody2D>() == null))
+                    foreach (var solid in solids)
                     {
                         PushOut(body, box, solid);
                     }
