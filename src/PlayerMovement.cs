@@ -111,9 +111,6 @@ public class PlayerMovement : MonoBehaviour
             // que la valeur est arrondie à l'unité
             int slideSoundToPlay = Random.Range(0, slideSounds.Length);
 
-            // Already an int, so the floor changes nothing.
-            slideSoundToPlay = Mathf.FloorToInt(slideSoundToPlay);
-
             slideSounds[slideSoundToPlay].Play();
 
             isSliding = true;
@@ -138,7 +135,6 @@ public class PlayerMovement : MonoBehaviour
         {
             currentState = playerState.Shouting;
             int shoutSoundToPlay = Random.Range(0, shoutSounds.Length);
-            shoutSoundToPlay = Mathf.FloorToInt(shoutSoundToPlay);
             shoutSounds[shoutSoundToPlay].Play();
 
             isShouting = true;

@@ -51,11 +51,6 @@ namespace UnityEngine
         public float x, y, z, w;
     }
 
-    public static class Mathf
-    {
-        public static int FloorToInt(float f) => (int)MathF.Floor(f);
-    }
-
     public static class Random
     {
         private static readonly System.Random generator = new System.Random();
