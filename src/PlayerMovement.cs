@@ -4,11 +4,11 @@ using UnityEngine;
 // Donc pas de switch case, mais une plus grande utilisation des fonctions
 // On disposera des variables nécessaires pour connaître l'état du joueur, et pourquoi pas des raccourcis pour les objets (prefab)
 
+/// <summary>
+/// Auto-runner: runs right every frame; jump, slide, shout and bomb each start only from Idle.
+/// </summary>
 public class PlayerMovement : MonoBehaviour
 {
-    /// <summary>
-    /// Auto-runner: runs right every frame; jump, slide, shout and bomb each start only from Idle.
-    /// </summary>
     [Header("References")]
     public LevelManager theLevelManager;
     private Animator myAnim;
