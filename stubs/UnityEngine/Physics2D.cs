@@ -52,7 +52,7 @@ namespace UnityEngine
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, LayerMask layerMask)
         {
-            foreach (var box in ActiveBoxes().Where(b => (layerMask.value & (1 << b.gameObject.layer)) != 0))
+            foreach (var box in Object.FindObjectsOfType<BoxCollider2D>().Where(b => (layerMask.value & (1 << b.gameObject.layer)) != 0))
             {
                 var closest = new Vector2(Math.Clamp(point.x, box.Min.x, box.Max.x), Math.Clamp(point.y, box.Min.y, box.Max.y));
                 if (Vector2.Distance(point, closest) <= radius)
@@ -65,7 +65,7 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            var boxes = ActiveBoxes();
+            var boxes = Object.FindObjectsOfType<BoxCollider2D>();
             var solids = boxes.Where(b => !b.isTrigger && b.GetComponent<Rigidbody2D>() == null).ToList();
             foreach (var body in boxes.Select(b => b.GetComponent<Rigidbody2D>()).Where(b => b != null).Distinct())
             {
@@ -82,9 +82,9 @@ namespace UnityEngine
 
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             var entered = new List<(BoxCollider2D a, BoxCollider2D b)>();
-            for (int i = 0; i < boxes.Count; i++)
+            for (int i = 0; i < boxes.Length; i++)
             {
-                for (int j = i + 1; j < boxes.Count; j++)
+                for (int j = i + 1; j < boxes.Length; j++)
                 {
                     var pair = (boxes[i], boxes[j]);
                     bool anyBody = boxes[i].GetComponent<Rigidbody2D>() != null || boxes[j].GetComponent<Rigidbody2D>() != null;
@@ -113,11 +113,6 @@ namespace UnityEngine
                     Engine.SendToObject(b.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject });
                 }
             }
-        }
-
-        private static List<BoxCollider2D> ActiveBoxes()
-        {
-            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider2D>()).ToList();
         }
 
         private static bool Overlap(BoxCollider2D a, BoxCollider2D b, float margin)
